@@ -1,0 +1,49 @@
+using System.IO;
+using System.Linq;
+using System.Xml.Serialization;
+using HeadConfigurator;
+using Xunit;
+
+namespace HeadConfigurator.Tests
+{
+    public class UCiuHeadConfiguratorTests
+    {
+        private static HeadController Head(string visa, string loModel, string loVisa)
+        {
+            return new HeadController {Model = "HC", VisaAddress = visa, Lo = new Lo {Model = loModel, VisaAddress = loVisa}};
+        }
+
+        private static S9100_CiuConfiguration ConfigAndRead(params HeadController[] heads)
+        {
+            var path = Path.GetTempFileName();
+            try
+            {
+                new UCiuHeadConfigurator(path).Config(heads);
+                using (var reader = new StreamReader(path))
+                {
+                    return (S9100_CiuConfiguration) new XmlSerializer(typeof (S9100_CiuConfiguration)).Deserialize(reader);
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void HeadsOnOneLoFileReadsBack()
+        {
+            var conf = ConfigAndRead(Head("H0", "LO", "L"), Head("H1", "LO", "L"));
+
+            Assert.Equal(new[] {"H0", "L", "H1"}, conf.DeviceCollection.Select(d => d.VisaResource));
+            Assert.Equal(new[] {"Head0", "Head1"}, conf.HeadCollection.Select(h => h.Id));
+            Assert.Equal(new[] {1, 2}, conf.HeadCollection.Select(h => h.LoModule.Channel));
+            Assert.All(conf.HeadCollection, h => Assert.Equal("LO_0", h.LoModule.Id));
+            Assert.Equal(new[] {"MMW1", "MMW2", "MMW3", "MMW4"},
+                conf.HeadCollection.SelectMany(h => h.Connectors).Select(c => c.ConnectorId));
+            var mmw = Assert.Single(conf.ConnectorConnection);
+            Assert.Equal(22700, mmw.FrequencyMin);
+            Assert.Equal(43600, mmw.FrequencyMax);
+        }
+    }
+}
