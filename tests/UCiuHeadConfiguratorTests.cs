@@ -31,7 +31,7 @@ namespace HeadConfigurator.Tests
         }
 
         [Fact]
-        public void HeadsOnOneLoFileReadsBack()
+        public void HeadsAndTheirLosFileReadsBack()
         {
             var conf = ConfigAndRead(Head("H0", "LO", "L"), Head("H1", "LO", "L"));
 
@@ -44,6 +44,12 @@ namespace HeadConfigurator.Tests
             var mmw = Assert.Single(conf.ConnectorConnection);
             Assert.Equal(22700, mmw.FrequencyMin);
             Assert.Equal(43600, mmw.FrequencyMax);
+
+            // A head that comes back to an earlier LO takes that LO's id.
+            conf = ConfigAndRead(Head("H0", "LOA", "A"), Head("H1", "LOB", "B"), Head("H2", "LOA", "A"));
+            Assert.Equal(new[] {"H0", "A", "H1", "B", "H2"}, conf.DeviceCollection.Select(d => d.VisaResource));
+            Assert.Equal(new[] {1, 1, 2}, conf.HeadCollection.Select(h => h.LoModule.Channel));
+            Assert.Equal(new[] {"LOA_0", "LOB_1", "LOA_0"}, conf.HeadCollection.Select(h => h.LoModule.Id));
         }
     }
 }

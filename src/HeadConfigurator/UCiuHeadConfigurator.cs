@@ -58,8 +58,6 @@ namespace HeadConfigurator
                 // several heads is listed once.
                 if (!deviceCollection.Exists(s => s.VisaResource == head.Lo.VisaAddress))
                 {
-                    // loIdTest is only updated for a new LO, so a head reusing an earlier LO gets
-                    // the id of the most recently added LO, not necessarily its own.
                     loIdTest = string.Format("{0}_{1}", head.Lo.Model, loIndex);
                     d2 = new S9100_CiuConfigurationDevice
                     {
@@ -84,7 +82,7 @@ namespace HeadConfigurator
                 c.LoModule = new S9100_CiuConfigurationHeadLoModule
                 {
                     Channel = loConfigCounter[head.Lo.VisaAddress]++,
-                    Id = loIdTest
+                    Id = deviceCollection.Find(s => s.VisaResource == head.Lo.VisaAddress).Id
                 };
                 c.Connectors = new[]
                 {
