@@ -1,9 +1,6 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Xml.Serialization;
 using Glen;
-using HeadConfigurator;
 using Xunit;
 
 namespace HeadConfigurator.Tests
@@ -12,19 +9,7 @@ namespace HeadConfigurator.Tests
     {
         private static Configuration ConfigAndRead(int numHeads, int numDutIfs, int numDevicesPerChannelCard)
         {
-            var path = Path.GetTempFileName();
-            try
-            {
-                new E7770HeadConfigurator(path).Config(numHeads, numDutIfs, numDevicesPerChannelCard);
-                using (var reader = new StreamReader(path))
-                {
-                    return (Configuration) new XmlSerializer(typeof (Configuration)).Deserialize(reader);
-                }
-            }
-            finally
-            {
-                File.Delete(path);
-            }
+            return XmlFile.WriteAndRead<Configuration>(path => new E7770HeadConfigurator(path).Config(numHeads, numDutIfs, numDevicesPerChannelCard));
         }
 
         [Fact]

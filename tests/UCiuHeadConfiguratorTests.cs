@@ -1,7 +1,4 @@
-using System.IO;
 using System.Linq;
-using System.Xml.Serialization;
-using HeadConfigurator;
 using Xunit;
 
 namespace HeadConfigurator.Tests
@@ -15,19 +12,7 @@ namespace HeadConfigurator.Tests
 
         private static S9100_CiuConfiguration ConfigAndRead(params HeadController[] heads)
         {
-            var path = Path.GetTempFileName();
-            try
-            {
-                new UCiuHeadConfigurator(path).Config(heads);
-                using (var reader = new StreamReader(path))
-                {
-                    return (S9100_CiuConfiguration) new XmlSerializer(typeof (S9100_CiuConfiguration)).Deserialize(reader);
-                }
-            }
-            finally
-            {
-                File.Delete(path);
-            }
+            return XmlFile.WriteAndRead<S9100_CiuConfiguration>(path => new UCiuHeadConfigurator(path).Config(heads));
         }
 
         [Fact]
