@@ -43,6 +43,12 @@ namespace HeadConfigurator.Tests
             Assert.Equal(2*6, shared.Hardware.Ciu.Finalciu.Connectors.Connector.Count);
             Assert.Equal(2*8 + 2*8, shared.Hardware.Cables.Cable.Count);
 
+            // An odd number of DUT interfaces and heads still gives each head's card an entry.
+            var odd = ConfigAndRead(1, 1, 2);
+            Assert.Equal("2", Assert.Single(odd.Hardware.Heads.HeadP2).ciuCard);
+            Assert.Equal(new[] {1, 2}, odd.Hardware.Ciu.Finalciu.ChannelCards.channelcard.Select(c => c.id));
+            Assert.Equal(2, odd.Hardware.Ciu.Finalciu.LoCards.locard.Count);
+
             var empty = ConfigAndRead(0, 0, 1);
             Assert.Equal(ConnectorId.CIU1_1A_TX, Assert.Single(empty.Hardware.Ciu.Finalciu.Connectors.Connector).name);
 

@@ -31,9 +31,10 @@ namespace HeadConfigurator
             this.numHeads = numHeads;
             this.numDutIfs = numDutIfs;
             this.numDevicesPerChannelCard = numDevicesPerChannelCard;
-            // One device per card gives one card per head or device interface; otherwise integer
-            // division rounds down, e.g. 3 heads, 2 DUT IFs, 2 per card: (3+2+1)/2 = 3 cards.
-            numChannelCards = numDevicesPerChannelCard == 1 ? (numHeads + numDutIfs) : (numHeads + numDutIfs + 1)/numDevicesPerChannelCard;
+            // One device per card gives one card per head or device interface; otherwise DUT
+            // interfaces and then heads fill cards in pairs, each rounded up as CreateHeads assigns
+            // them, e.g. 3 heads, 2 DUT IFs, 2 per card: 1 + 2 = 3 cards.
+            numChannelCards = numDevicesPerChannelCard == 1 ? (numHeads + numDutIfs) : (numDutIfs + 1)/2 + (numHeads + 1)/2;
             conf = new Configuration {version = "1.0"};
             PopulateConfiguration();
             Serialize();
