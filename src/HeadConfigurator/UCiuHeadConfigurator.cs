@@ -36,55 +36,48 @@ namespace HeadConfigurator
             BuildConnectors();
 
             var loIndex = 0;
-            var loIdTest = "";
             var loConfigCounter = new Dictionary<string, int>();
-            S9100_CiuConfigurationHead c;
-            S9100_CiuConfigurationDevice d;
-            S9100_CiuConfigurationDevice d2;
             for (var i = 0; i < modules.Count; i++)
             {
                 var head = modules[i];
-                var headIdTest = string.Format("{0}_{1}", head.Model, i);
-                d = new S9100_CiuConfigurationDevice
+                var headId = string.Format("{0}_{1}", head.Model, i);
+                deviceCollection.Add(new S9100_CiuConfigurationDevice
                 {
                     Index = i,
-                    Id = headIdTest,
+                    Id = headId,
                     Model = head.Model,
                     VisaResource = head.VisaAddress
-                };
-                deviceCollection.Add(d);
+                });
 
                 // Looks up the LO by VISA address among devices already listed, so an LO shared by
                 // several heads is listed once.
                 if (!deviceCollection.Exists(s => s.VisaResource == head.Lo.VisaAddress))
                 {
-                    loIdTest = string.Format("{0}_{1}", head.Lo.Model, loIndex);
-                    d2 = new S9100_CiuConfigurationDevice
+                    deviceCollection.Add(new S9100_CiuConfigurationDevice
                     {
                         Index = loIndex,
-                        Id = loIdTest,
+                        Id = string.Format("{0}_{1}", head.Lo.Model, loIndex),
                         Model = head.Lo.Model,
                         VisaResource = head.Lo.VisaAddress
-                    };
-                    deviceCollection.Add(d2);
+                    });
                     loIndex++;
                     // A first-seen LO starts at channel 1; each later head on the same LO takes
                     // the next channel.
                     loConfigCounter.Add(head.Lo.VisaAddress, 1);
                 }
 
-                c = new S9100_CiuConfigurationHead();
-                c.Id = String.Format("Head{0}", i);
-                c.CiuModule = new S9100_CiuConfigurationHeadCiuModule
+                var headEntry = new S9100_CiuConfigurationHead();
+                headEntry.Id = String.Format("Head{0}", i);
+                headEntry.CiuModule = new S9100_CiuConfigurationHeadCiuModule
                 {
-                    Id = headIdTest
+                    Id = headId
                 };
-                c.LoModule = new S9100_CiuConfigurationHeadLoModule
+                headEntry.LoModule = new S9100_CiuConfigurationHeadLoModule
                 {
                     Channel = loConfigCounter[head.Lo.VisaAddress]++,
                     Id = deviceCollection.Find(s => s.VisaResource == head.Lo.VisaAddress).Id
                 };
-                c.Connectors = new[]
+                headEntry.Connectors = new[]
                 {
                     new S9100_CiuConfigurationHeadConnector
                     {
@@ -100,7 +93,7 @@ namespace HeadConfigurator
                     }
                 };
 
-                headCollection.Add(c);
+                headCollection.Add(headEntry);
             }
             conf.DeviceCollection = deviceCollection.ToArray();
             conf.HeadCollection = headCollection.ToArray();
