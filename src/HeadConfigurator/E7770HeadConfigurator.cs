@@ -503,7 +503,7 @@ namespace HeadConfigurator
 
             for (int i = 0; i < numHeads; i++)
             {
-                var hsp = new Configuration.HardwareSpec.ConnectorsSpec
+                var headConnectors = new Configuration.HardwareSpec.ConnectorsSpec
                 {
                     Connector = new List<Configuration.HardwareSpec.ConnectorSpec>
                     {
@@ -568,8 +568,8 @@ namespace HeadConfigurator
                 // head 2 lands on card 4.
                 if (numDevicesPerChannelCard == 2)
                 {
-                    var numChannelCards1 = (numDutIfs + 1)/2;
-                    ciuCardId = (i/2 + 1) + numChannelCards1;
+                    var numDutIfChannelCards = (numDutIfs + 1)/2;
+                    ciuCardId = (i/2 + 1) + numDutIfChannelCards;
                     ciuChannel = EnumsAndConverters.GetChannelLetter(i%2 + 1);
                 }
                 else
@@ -587,7 +587,7 @@ namespace HeadConfigurator
                     ciuCard = ciuCardId.ToString(),
                     ciuChannel = ciuChannel,
                     mode = "TwoPort",
-                    Connectors = hsp
+                    Connectors = headConnectors
                 });
             }
         }
